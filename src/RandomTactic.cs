@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class RandomTactic : Tactic {
+	public RandomTactic(string[] taunt) : base(taunt) {}
+
+	public override Move chooseMove () {
+		Move move = new Move(this.chooseRandomCardFromHand(), this.chooseRandomIndex());
+		if (move != null) {
+			displayTaunt(null);
+		}
+		return move;
+
+	}
+
+	private Card chooseRandomCardFromHand() {
+		// Range with int arguments excludes the upper bound, so the index is 0, 1 or 2.
+		int randomIndexIntArrayOfSize3 = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.Range(0, 3));
+		Card card = enemy_hand.getCard(randomIndexIntArrayOfSize3);
+		return card;	
+	}
+
+	private GridPosition chooseRandomIndex() {
+		TileGrid tile_grid = (TileGrid)board.GetComponent("TileGrid");
+		System.Collections.Generic.List<GridPosition> empty_cells = tile_grid.getEmptyCells();
+		// On a full board this returns null, and chooseMove still returns a Move whose position is
+		// null.
+		if (empty_cells.Count == 0) {
+			return null;
+		}
+		// The index is 0 to Count-1.
+		int random_index = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.Range(0, empty_cells.Count));
+		return empty_cells[random_index];
+	}
+}
