@@ -22,12 +22,13 @@ public static class Host {
 		}
 	}
 
-	/// <summary>Registers the scenes, loads one and runs it until it settles.</summary>
+	/// <summary>Registers the scenes, loads one and runs its first frame, where the Start
+	/// methods run.</summary>
 	public static void Start(string scene) {
 		Engine.Reset();
 		Scenes.Register();
 		Engine.LoadLevel(scene);
-		Settle();
+		Engine.Step();
 	}
 
 	/// <summary>Runs one command; what it started (AI turn, flips, typing) finishes before it
@@ -70,7 +71,7 @@ public static class Host {
 		}
 	}
 
-	static void Click(Vector3 screen_point) {
+	public static void Click(Vector3 screen_point) {
 		Engine.Press(screen_point);
 		Engine.Step();
 		Engine.Release();

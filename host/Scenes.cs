@@ -167,14 +167,14 @@ public static class Scenes {
 		TutorialGameController tutorial_controller = (TutorialGameController)controller;
 		Button<UIButton>("RestartButton", OffScreen + new Vector3(0f, -2f, -0.5f), menu.transform).onClick = tutorial_controller.restart;
 		Vector3 popup_position = new Vector3(6f, 0f, -3f);
-		GameObject popup = Obj("PopUp", popup_position);
+		GameObject popup = Obj("PopUp", popup_position + new Vector3(0f, 40f, 0f));
 		popup.AddComponent<SpriteRenderer>().sprite = new Sprite("popup", 12f, 12f);
-		Text("PopUpText", popup_position + new Vector3(-1.5f, 4.5f, 0f), "", 3f, popup.transform);
-		CardTile("PopUpTile", popup_position + new Vector3(-4f, 0f, 0f), null, popup.transform)
+		Text("PopUpText", popup.transform.position + new Vector3(-1.5f, 4.5f, 0f), "", 3f, popup.transform);
+		CardTile("PopUpTile", popup.transform.position + new Vector3(-4f, 0f, 0f), null, popup.transform)
 			.AddComponent<MatchTileToTile>().other_tile = hand[0];
 		tutorial_controller.popUp = popup;
 		tutorial_controller.popUpDefault = popup_position;
-		tutorial_controller.popUpGone = popup_position + new Vector3(0f, 40f, 0f);
+		tutorial_controller.popUpGone = popup.transform.position;
 		tutorial_controller.enemy_deck = enemy_deck;
 		GameObject highlight = Obj("MoveHighlight", BoardCentre + new Vector3(0f, 2.5f, 0.5f));
 		SpriteRenderer highlight_renderer = highlight.AddComponent<SpriteRenderer>();
@@ -191,7 +191,7 @@ public static class Scenes {
 	static void TutorialCutscene() {
 		MainCamera();
 		Obj("TutorialCutsceneController", Vector3.zero).AddComponent<TutorialCutsceneController>();
-		Text("TutorialText", new Vector3(-12f, 3f, 0f), "", 12f).gameObject.AddComponent<OneCharAtTime>();
+		Text("TutorialText", new Vector3(-12f, 3f, 0f), "", 8f).gameObject.AddComponent<OneCharAtTime>();
 	}
 
 	static void EndCutscene() {

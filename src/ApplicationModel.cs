@@ -7,7 +7,11 @@ public static class ApplicationModel {
 	/// The opponent of the next match. -1 is the tutorial guide.
 	/// </summary>
 	public static int enemy_id = 0;
-	public static bool player_won = false;
+	/// <summary>
+	/// True at start: TutorialCutscene shows its introduction only after a "win" with neither
+	/// tutorial_complete nor demo_complete set, and the retry line after a loss.
+	/// </summary>
+	public static bool player_won = true;
 	public static bool tutorial_complete = false;
 	public static bool demo_complete = false;
 	/// <summary>

@@ -31,8 +31,11 @@ namespace UnityEngine {
 		/// <summary>What the scripts threw: Unity logs an exception and goes on with the frame.</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 		public static Action<string> UrlOpened = url => Console.WriteLine("Opening " + url);
-		/// <summary>Nothing waits: no coroutine runs and no level is pending.</summary>
-		public static bool Quiet { get { return coroutines.Count == 0 && pending_level == null; } }
+		/// <summary>Nothing waits: no coroutine runs, no level is pending and every component has
+		/// started.</summary>
+		public static bool Quiet {
+			get { return coroutines.Count == 0 && pending_level == null && SceneComponents().All(c => started.Contains(c)); }
+		}
 
 		public static void RegisterScene(string name, Action build) { builders[name] = build; }
 
