@@ -22,7 +22,11 @@ public class JobTests {
 	/// <summary>The basic tutorial's guided part, from the first click to free play.</summary>
 	static void GuidedTutorial() {
 		Play.Start("TutorialGameView");
-		Play.Do("click", "click");
+		Transform hand = GameObject.FindGameObjectWithTag("Tile1").transform;
+		Play.Do("click", "wait 0.3");
+		Assert.True(hand.localScale.x > 1.01f);
+		Play.Do("click");
+		Assert.Equal(Vector3.one, hand.localScale);
 		Assert.False(Play.Cell(3, 3).belongs_to_player);
 		Play.Do("click", "click", "click", "drag 1 2 2");
 		Assert.Equal("Please, go where I've highlighted.", Play.Text("TauntText"));
