@@ -26,7 +26,6 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		Material own_material;
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 		/// <summary>This renderer's own material, made on first use.</summary>
@@ -72,7 +71,6 @@ namespace UnityEngine {
 		public const float LineHeight = 0.2f;
 		public string text = "";
 		public float characterSize = 1f;
-		public Color color = Color.white;
 	}
 
 	/// <summary>Plays nothing: PlayOneShot records the clip.</summary>
@@ -81,11 +79,9 @@ namespace UnityEngine {
 		public float volume = 1f;
 		public readonly List<AudioClip> played = new List<AudioClip>();
 		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 	}
 
 	public class Collider2D : Behaviour {
-		public Vector2 offset;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		/// <summary>True when the two boxes overlap.</summary>
 		public bool IsTouching(Collider2D other) {
@@ -108,15 +104,13 @@ namespace UnityEngine {
 		public override Bounds bounds {
 			get {
 				Vector3 s = transform.lossyScale;
-				Vector3 centre = transform.position + new Vector3(offset.x * s.x, offset.y * s.y, 0f);
-				return new Bounds(centre, new Vector3(size.x * Math.Abs(s.x), size.y * Math.Abs(s.y), 0f));
+				return new Bounds(transform.position, new Vector3(size.x * Math.Abs(s.x), size.y * Math.Abs(s.y), 0f));
 			}
 		}
 	}
 
 	/// <summary>An orthographic camera looking along +z.</summary>
 	public class Camera : Behaviour {
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 

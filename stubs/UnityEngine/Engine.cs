@@ -91,12 +91,6 @@ namespace UnityEngine {
 			do Step(); while (time < end);
 		}
 
-		/// <summary>Runs frames until nothing waits, for at most max_seconds.</summary>
-		public static void RunUntilQuiet(float max_seconds) {
-			double end = time + max_seconds;
-			do Step(); while (!Quiet && time < end);
-		}
-
 		/// <summary>One frame: Start of new components, mouse messages, Update, coroutines, then
 		/// the destroys and the level load of the frame.</summary>
 		public static void Step() {

@@ -143,7 +143,7 @@ namespace UnityEngine {
 		public Component[] GetComponentsInChildren(Type type) { return game_object.GetComponentsInChildren(type); }
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		Transform parent_transform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
@@ -191,10 +191,8 @@ namespace UnityEngine {
 
 		internal void SetParentOnly(Transform p) { parent_transform = p; }
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return children.FirstOrDefault(c => c.name == name); }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal IEnumerable<GameObject> SelfAndDescendants() {
 			yield return gameObject;
@@ -203,9 +201,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Behaviour : Component {
-		public bool enabled = true;
-	}
+	public class Behaviour : Component {}
 
 	public class YieldInstruction {}
 

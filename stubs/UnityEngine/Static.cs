@@ -34,7 +34,6 @@ namespace UnityEngine {
 		/// <summary>At the end of the frame the scene is destroyed and the named one built.</summary>
 		public static void LoadLevel(string name) { Engine.pending_level = name; }
 		public static void OpenURL(string url) { Engine.OpenURL(url); }
-		public static string loadedLevelName { get { return Engine.SceneName; } }
 	}
 
 	/// <summary>Loads from the Resources folder beside the program: .xml as a TextAsset, .png as
