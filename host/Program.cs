@@ -114,10 +114,10 @@ public static class Host {
 			screen.Append("Board (row 4 at the top; P yours, E the enemy's; sides top/right/bottom/left, v lowered, ^ raised):\n");
 			for (int r = 4; r >= 0; r--) {
 				screen.Append("  " + r + " |");
-				for (int c = 0; c < 5; c++) screen.Append(" " + (grid.tiles[r, c] == null ? "." : Describe(grid.tiles[r, c])).PadRight(18) + "|");
+				for (int c = 0; c < 5; c++) screen.Append(" " + (grid.tiles[r, c] == null ? "." : Describe(grid.tiles[r, c])).PadRight(19) + "|");
 				screen.Append("\n");
 			}
-			screen.Append("    " + string.Concat(Enumerable.Range(0, 5).Select(c => ("   " + c).PadRight(20))) + "\n");
+			screen.Append("    " + string.Concat(Enumerable.Range(0, 5).Select(c => ("   " + c).PadRight(21))) + "\n");
 			foreach (GameObject tile in HandTiles().OrderBy(t => Nearest(t.transform.position))) {
 				screen.Append("Hand " + (Nearest(tile.transform.position) + 1) + ": " + Describe(tile) + "\n");
 			}
