@@ -9,7 +9,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 public static class Host {
-	public const string Help = "commands: click | drag H R C | press NAME | wait S | show | quit";
+	const string Help = "commands: click | drag H R C | press NAME | wait S | show | quit";
 	const float MaxSettleSeconds = 60f;
 
 	public static void Main(string[] args) {
@@ -71,7 +71,7 @@ public static class Host {
 		}
 	}
 
-	public static void Click(Vector3 screen_point) {
+	static void Click(Vector3 screen_point) {
 		Engine.Press(screen_point);
 		Engine.Step();
 		Engine.Release();
@@ -79,7 +79,7 @@ public static class Host {
 	}
 
 	/// <summary>Frames until no coroutine waits, no level is pending and no text is typing.</summary>
-	public static void Settle() {
+	static void Settle() {
 		float end = Time.time + MaxSettleSeconds;
 		do Engine.Step();
 		while ((!Engine.Quiet || Object.FindObjectsOfType<OneCharAtTime>().Any(o => !o.finished)) && Time.time < end);
@@ -141,7 +141,7 @@ public static class Host {
 	}
 
 	/// <summary>A tile as it looks: owner, element and the four side sprites.</summary>
-	public static string Describe(GameObject tile) {
+	static string Describe(GameObject tile) {
 		GameCard card = tile.GetComponent<GameCard>();
 		string element = card.card == null ? "" : card.card.getElementString();
 		string sides = string.Join(" ", new[] { "Top", "Right", "Bottom", "Left" }.Select(side => Side(tile.transform.FindChild(side).GetComponent<SpriteRenderer>())));
