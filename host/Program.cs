@@ -118,6 +118,11 @@ public static class Host {
 				screen.Append("\n");
 			}
 			screen.Append("    " + string.Concat(Enumerable.Range(0, 5).Select(c => ("   " + c).PadRight(21))) + "\n");
+			GameObject highlight = GameObject.Find("MoveHighlight");
+			if (highlight != null && highlight.GetComponent<SpriteRenderer>().color.a > 0) {
+				Vector3 at = highlight.transform.position - Scenes.BoardCentre;
+				screen.Append("Highlighted: row " + Math.Round(at.y / (Scenes.BoardSize / 5f) + 2) + ", column " + Math.Round(at.x / (Scenes.BoardSize / 5f) + 2) + "\n");
+			}
 			foreach (GameObject tile in HandTiles().OrderBy(t => Nearest(t.transform.position))) {
 				screen.Append("Hand " + (Nearest(tile.transform.position) + 1) + ": " + Describe(tile) + "\n");
 			}
@@ -144,7 +149,12 @@ public static class Host {
 	static string Describe(GameObject tile) {
 		GameCard card = tile.GetComponent<GameCard>();
 		string element = card.card == null ? "" : card.card.getElementString();
-		string sides = string.Join(" ", new[] { "Top", "Right", "Bottom", "Left" }.Select(side => Side(tile.transform.FindChild(side).GetComponent<SpriteRenderer>())));
+		// The digit children in the order they sit around the tile on screen: a turned tile's
+		// "Top" digit sits at the bottom.
+		Vector3 centre = tile.transform.position;
+		Transform[] digits = new[] { "Top", "Right", "Bottom", "Left" }.Select(side => tile.transform.FindChild(side)).ToArray();
+		Func<Transform, float>[] facing = { t => t.position.y - centre.y, t => t.position.x - centre.x, t => centre.y - t.position.y, t => centre.x - t.position.x };
+		string sides = string.Join(" ", facing.Select(f => Side(digits.OrderByDescending(f).First().GetComponent<SpriteRenderer>())));
 		return (card.belongs_to_player ? "P " : "E ") + (element.Length > 0 ? element + " " : "") + sides;
 	}
 

@@ -65,11 +65,11 @@ public class JobTests {
 		Play.Start("ElementalTutorialGameView");
 		Play.Do("click", "click", "click", "drag 1 3 2");
 		Assert.True(Play.Cell(3, 3).belongs_to_player);
-		Assert.Contains("Popup PopUp showing E ice 4v 3v -v 2v", Play.Screen());
+		Assert.Contains("Popup PopUp showing E ice -v 2v 4v 3v", Play.Screen());
 		Play.Do("click", "click", "drag 1 4 3");
 		Assert.True(Play.Cell(3, 2).belongs_to_player);
 		Assert.False(Play.Cell(4, 2).belongs_to_player);
-		Assert.Contains("Popup PopUp showing E water 6^ *^ 7^ 5^", Play.Screen());
+		Assert.Contains("Popup PopUp showing E water 7^ 5^ 6^ *^", Play.Screen());
 		Play.Do("click", "click", "click", "click", "click");
 		Play.PlayToTheEnd();
 		Assert.True(Play.Grid().isPlayerWinning());
