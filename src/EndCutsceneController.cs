@@ -58,7 +58,7 @@ public class EndCutsceneController : Controller {
 	// Update is called once per frame
 	void Update () {
 		// A click while text is still typing finishes it. Otherwise the click advances. After the
-		// last line it loads BeginingCutScene if the player won, else MainMenu.
+		// last line it loads TutorialCutscene if the player won, else MainMenu.
 		if (Input.GetButtonDown("Fire1")) {
 			if (!this.busyWriting()) {
 				if (taunt_index < taunts.Count - 1) {
@@ -66,7 +66,7 @@ public class EndCutsceneController : Controller {
 					taunt(taunts[taunt_index]);				
 				} else {
 					if (ApplicationModel.player_won) {
-						AutoFade.LoadLevel("BeginingCutScene",0.5F,0.5F,Color.black);
+						AutoFade.LoadLevel("TutorialCutscene",0.5F,0.5F,Color.black);
 					}
 					else {
 						AutoFade.LoadLevel("MainMenu",0.5F,0.5F,Color.black);

@@ -54,6 +54,7 @@ public class GameController : Controller {
 		if (Input.GetButtonDown("Fire1")) {
 			if (this.isGameOver() && this.resultsDisplayed) {
 				ApplicationModel.player_won = this.didPlayerWin();
+				ApplicationModel.demo_complete = ApplicationModel.player_won;
 				AutoFade.LoadLevel("EndCutscene", 0.5f, 0.5f, Color.black);
 			}
 		}

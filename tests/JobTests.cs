@@ -14,6 +14,7 @@ public class JobTests {
 		Play.Do("click");
 		Assert.Equal("EndCutscene", Play.Scene());
 		Assert.Equal(won, ApplicationModel.player_won);
+		Assert.Equal(won, ApplicationModel.demo_complete);
 		Play.Do("click");
 		Assert.Equal(won ? "Next time the bog will be deeper." : "Mossgrin keeps the shiny ones.", Play.Text("TauntText"));
 		Assert.Empty(Engine.Errors);
@@ -96,11 +97,18 @@ public class JobTests {
 		Play.Start("TutorialCutscene", 1, () => ApplicationModel.tutorial_complete = true);
 		Play.Do("click", "click");
 		Assert.Equal("MainMenu", Play.Scene());
+
+		Play.Start("TutorialCutscene", 1, () => ApplicationModel.demo_complete = true);
+		Play.Do("click");
+		Assert.StartsWith("Congratulations, you have beaten the free demo", Play.Text("TutorialText"));
+		Play.Do("click");
+		Assert.Equal("MainMenu", Play.Scene());
+		Assert.False(ApplicationModel.demo_complete);
 	}
 
 	[Theory]
 	[InlineData(false, "Back to the swamp with your tiles, little one.", "Mossgrin keeps the shiny ones.", "MainMenu")]
-	[InlineData(true, "You squashed Mossgrin. Fine. Go.", "Next time the bog will be deeper.", "BeginingCutScene")]
+	[InlineData(true, "You squashed Mossgrin. Fine. Go.", "Next time the bog will be deeper.", "TutorialCutscene")]
 	public void EndCutsceneSaysTheFarewellsForTheResultThenMovesOn(bool player_won, string first, string second, string next) {
 		Play.Start("EndCutscene", 1, () => ApplicationModel.player_won = player_won);
 		Play.Do("click");
