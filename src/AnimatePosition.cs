@@ -39,11 +39,11 @@ public class AnimatePosition : MonoBehaviour {
             float distance_travelled = (Time.time - start_time) * speed;
             // Example: 10 units at speed 2 takes 5 s, reaching 0.5 at 2.5 s.
             float percent_travelled = distance_travelled/total_distance_to_travel;
-            // Lerp clamps to 1, so the object lands exactly on final_position and the equality
-            // check below stops the animation.
+            // Lerp clamps to 1, so the object lands on final_position, and the animation stops once
+            // the whole distance is covered.
             gameObject.transform.position = Vector3.Lerp(start_position, final_position, percent_travelled);
 
-            if(gameObject.transform.position.Equals(final_position)){
+            if(percent_travelled >= 1f){
                 animating = false;
             }
             

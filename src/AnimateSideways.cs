@@ -51,11 +51,11 @@ public class AnimateSideways : MonoBehaviour {
             // Example moving left 10 units at speed 2: after 2.5 s, 5 / -10 = -0.5, and times -1
             // gives 0.5, the halfway point.
             float percent_travelled = distance_travelled/total_distance_to_travel;
-            // Lerp clamps to 1, so the x lands exactly on the target and the check below can end
-            // the animation.
+            // Lerp clamps to 1, so the x lands on the target, and the animation ends once the whole
+            // distance is covered.
             gameObject.transform.position = Vector3.Lerp(start_position, final_position, percent_travelled*direction_to_travel);
 
-            if(gameObject.transform.position.Equals(final_position)){
+            if(percent_travelled*direction_to_travel >= 1f){
                 animating = false;
             }
             

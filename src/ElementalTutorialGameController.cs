@@ -68,7 +68,7 @@ public class ElementalTutorialGameController : TutorialGameController {
         TextAsset enemy_data = (TextAsset)Resources.Load("xml/enemies") as TextAsset;
         EnemyCollection enemy_deserializer = EnemyCollection.DeserializeFromString(enemy_data.text);
         enemies = enemy_deserializer.enemies;
-        Debug.Log("Loaded " + enemies.Count + " enemies. First enemy has " + enemy.card_ids.Count + "cards");
+        Debug.Log("Loaded " + enemies.Count + " enemies. First enemy has " + enemies[0].card_ids.Count + "cards");
 
         enemy = this.getEnemy(ApplicationModel.enemy_id);
         // Needs at least one greeting, and uses the last one.

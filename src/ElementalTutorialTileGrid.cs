@@ -41,6 +41,7 @@ public class ElementalTutorialTileGrid : TileGrid
         {
 
             tgc.taunt("Please, go where I've highlighted.");
+            t.transform.parent = tiles_copy;
             return false;
         }
 

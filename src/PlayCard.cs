@@ -129,7 +129,7 @@ public class PlayCard : MonoBehaviour {
 
 		//adjust prefab things to match chosen card
 		Vector3 default_position = new Vector3 (0.0f, 0.0f, 0.0f);
-		Quaternion default_rotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+		Quaternion default_rotation = Quaternion.identity;
 
 		GameObject card_tile = (GameObject)Instantiate(prefab_card, default_position, default_rotation);
 		GameObject gameController = GameObject.Find("GameController");

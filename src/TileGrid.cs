@@ -85,9 +85,7 @@ public class TileGrid : MonoBehaviour {
 				StartCoroutine(this.updateTileGraphics());
 				return true;
 			}
-			if(old_parent) {
-				t.transform.parent = old_parent;
-			}
+			t.transform.parent = old_parent;
 
 			this.source.PlayOneShot(this.failure, 1);
 			return false;
@@ -346,7 +344,7 @@ public class TileGrid : MonoBehaviour {
 		/// through unchanged.
 		/// </summary>
 		protected int localXToIndex(float x) {
-			float j = (float)this.rows + x;
+			float j = x + this.tile_size*this.rows/2 - this.tile_size/2;
 			int res = (int)Mathf.Round(j/this.tile_size);
 
 			if(res == -1) 
@@ -359,7 +357,7 @@ public class TileGrid : MonoBehaviour {
 		}
 
 		protected int localYToIndex(float y) {
-				float j = (float)this.columns + y;
+				float j = y + this.tile_size*this.columns/2 - this.tile_size/2;
 				int res = (int)Mathf.Round(j/this.tile_size);
 
 				if(res == -1) 

@@ -60,7 +60,7 @@ public class TutorialGameController : GameController {
 			TextAsset edat = Resources.Load("xml/enemies") as TextAsset;
 			EnemyCollection eec = EnemyCollection.DeserializeFromString(edat.text);
 			enemies = eec.enemies;
-			Debug.Log("Loaded " + enemies.Count + " enemies. First enemy has " + enemy.card_ids.Count + "cards");
+			Debug.Log("Loaded " + enemies.Count + " enemies. First enemy has " + enemies[0].card_ids.Count + "cards");
 			enemy = this.getEnemy (ApplicationModel.enemy_id);
 			// The last greeting is used, so the list must not be empty.
 			this.taunt(enemy.greetings[enemy.greetings.Count - 1]);

@@ -36,6 +36,7 @@ public class TutorialTileGrid: TileGrid {
 		    || (tgc.tutorial_state == 11 && (row != 4 || column != 3))) {
 			
 			tgc.taunt("Please, go where I've highlighted.");
+			t.transform.parent = tiles_copy;
 			return false;
 		}
 

@@ -32,6 +32,7 @@ public class JobTests {
 		Play.Do("click", "click", "click", "drag 1 2 2");
 		Assert.Equal("Please, go where I've highlighted.", Play.Text("TauntText"));
 		Assert.Null(Play.Grid().tiles[2, 2]);
+		Assert.Null(hand.parent);
 		Play.Do("drag 1 3 2");
 		Assert.True(Play.Cell(3, 3).belongs_to_player);
 		Play.Do("click", "click");
@@ -64,7 +65,9 @@ public class JobTests {
 	[Fact]
 	public void ElementalTutorialShowsTheDashAndTheStarAndAWinCompletesTheTutorial() {
 		Play.Start("ElementalTutorialGameView");
-		Play.Do("click", "click", "click", "drag 1 3 2");
+		Play.Do("click", "click", "click", "drag 1 2 2");
+		Assert.Null(GameObject.FindGameObjectWithTag("Tile1").transform.parent);
+		Play.Do("drag 1 3 2");
 		Assert.True(Play.Cell(3, 3).belongs_to_player);
 		Assert.Contains("Popup PopUp showing E ice -v 2v 4v 3v", Play.Screen());
 		Play.Do("click", "click", "drag 1 4 3");

@@ -86,7 +86,14 @@ public class RuleTests {
 		Play.Do("drag 1 4 0");
 		Assert.Same(occupied, Play.Grid().tiles[4, 0]);
 		Assert.Equal(Scenes.HandSlots[0], hand.transform.position);
+		Assert.Null(hand.transform.parent);
 		Assert.Equal("failure", Play.Find<AudioSource>("Board").played.Last().name);
+		// A board of tile size 1 maps the drop point to the cell under it too.
+		Play.Grid().tile_size = 1f;
+		GameObject third = GameObject.FindGameObjectWithTag("Tile3");
+		third.transform.position = Scenes.BoardCentre + new Vector3(1f, -2f, 0f);
+		Assert.True(Play.Grid().addTile(third));
+		Assert.Same(third, Play.Grid().tiles[0, 3]);
 	}
 
 	[Fact]

@@ -39,7 +39,6 @@ namespace UnityEngine {
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-		internal bool IsZero { get { return x == 0f && y == 0f && z == 0f && w == 0f; } }
 		/// <summary>Degrees, applied about z, then x, then y, as Unity does.</summary>
 		public static Quaternion Euler(float ex, float ey, float ez) {
 			return Axis(0f, 1f, 0f, ey) * Axis(1f, 0f, 0f, ex) * Axis(0f, 0f, 1f, ez);

@@ -34,7 +34,7 @@ namespace UnityEngine {
 			GameObject copy = Engine.Clone(go);
 			copy.name = go.name + "(Clone)";
 			copy.transform.position = position;
-			copy.transform.rotation = rotation.IsZero ? Quaternion.identity : rotation;
+			copy.transform.rotation = rotation;
 			return original is GameObject ? copy : (Object)copy.GetComponent(original.GetType());
 		}
 
