@@ -28,7 +28,7 @@ public class CardSource : MonoBehaviour {
 			return null;
 		}
 		// The int Range excludes Count, so the index stays inside the list.
-		int index = (int) UnityEngine.Mathf.Floor(UnityEngine.Random.Range (0,remaining_cards.Count));
+		int index = UnityEngine.Random.Range (0,remaining_cards.Count);
 		Card drawn_card = (Card) remaining_cards[index];
 		GameObject game_controller_object = GameObject.Find("GameController");
 		GameController game_controller = (GameController)game_controller_object.GetComponent("GameController");

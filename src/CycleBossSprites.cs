@@ -30,7 +30,7 @@ public class CycleBossSprites: Controller {
         busy = true;
 
 
-        TextAsset enemy_data = (TextAsset)Resources.Load("xml/enemies") as TextAsset;
+        TextAsset enemy_data = Resources.Load("xml/enemies") as TextAsset;
         EnemyCollection enemy_deserializer = EnemyCollection.DeserializeFromString(enemy_data.text);
         enemies = enemy_deserializer.enemies;
 

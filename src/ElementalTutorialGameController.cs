@@ -45,19 +45,19 @@ public class ElementalTutorialGameController : TutorialGameController {
         Renderer name_renderer = enemy_name.GetComponent<Renderer>();
         name_renderer.sortingLayerName = "OnBoard";
 
-        TextAsset textAsset = (TextAsset)Resources.Load("xml/baseCards") as TextAsset;
+        TextAsset textAsset = Resources.Load("xml/baseCards") as TextAsset;
         BaseCardCollection baseDeck = BaseCardCollection.DeserializeFromString(textAsset.text);
         baseCards = baseDeck.baseCards;
 
         Debug.Log("Loaded " + baseCards.Count + " base cards");
 
-        TextAsset text_asset = (TextAsset)Resources.Load("xml/playerCards") as TextAsset;
+        TextAsset text_asset = Resources.Load("xml/playerCards") as TextAsset;
         CardCollection deck = CardCollection.DeserializeFromString(text_asset.text);
         playerCards = deck.cards;
 
         Debug.Log("Loaded " + playerCards.Count + " player cards");
 
-        TextAsset textAsse = (TextAsset)Resources.Load("xml/enemyCards") as TextAsset;
+        TextAsset textAsse = Resources.Load("xml/enemyCards") as TextAsset;
         CardCollection enemy_deck = CardCollection.DeserializeFromString(textAsse.text);
         enemyCards = enemy_deck.cards;
 
@@ -65,7 +65,7 @@ public class ElementalTutorialGameController : TutorialGameController {
 
 
         //gets information on every possible enemy
-        TextAsset enemy_data = (TextAsset)Resources.Load("xml/enemies") as TextAsset;
+        TextAsset enemy_data = Resources.Load("xml/enemies") as TextAsset;
         EnemyCollection enemy_deserializer = EnemyCollection.DeserializeFromString(enemy_data.text);
         enemies = enemy_deserializer.enemies;
         Debug.Log("Loaded " + enemies.Count + " enemies. First enemy has " + enemies[0].card_ids.Count + "cards");
@@ -195,7 +195,7 @@ public class ElementalTutorialGameController : TutorialGameController {
 
         Move m = new Move(ice_card,new GridPosition(3,3));
         hidePopupAIMove(m, "I'll just place an ice element tile here...", 1.75f, 
-			            new System.Action(state_two));
+			            state_two);
 
 
     }
@@ -242,7 +242,7 @@ public class ElementalTutorialGameController : TutorialGameController {
 
 
         Move m = new Move(water_card, new GridPosition(4, 2));
-        hidePopupAIMove(m, "Here's my water tile!", 1.5f, new System.Action(state_seven));
+        hidePopupAIMove(m, "Here's my water tile!", 1.5f, state_seven);
     }
 
   
@@ -333,14 +333,14 @@ public class ElementalTutorialGameController : TutorialGameController {
             //move to state four.. pose some sort of question
             //sleep for 1.5 seconds before sending to next state
             increaseState();
-            StartCoroutine(pause_before_method(new System.Action(state_four), 1.5f)); 
+            StartCoroutine(pause_before_method(state_four, 1.5f)); 
         }
         else if (tutorial_state == 8f)
         {
             //move to state nine...pose another question
             increaseState();
             //sleep for 1.5 seconds before sending to next state
-            StartCoroutine(pause_before_method(new System.Action(state_nine), 1.5f));
+            StartCoroutine(pause_before_method(state_nine, 1.5f));
         }
     }
 

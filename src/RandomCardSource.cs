@@ -24,7 +24,7 @@ public class RandomCardSource : CardSource {
 		for (int i = 0; i < cards.Length; i++) {
 			// The int overload of Random.Range excludes the upper bound, so the index runs from 0
 			// to Count-1. An empty baseCards list throws on the lookup below.
-			int chosenId = (int)Mathf.Floor(Random.Range(0, baseCards.Count));
+			int chosenId = Random.Range(0, baseCards.Count);
 			Card newCard = new Card();
 			newCard.baseId = baseCards[chosenId].baseId;
 			newCard.modTop = 0;

@@ -14,7 +14,7 @@ public class RandomTactic : Tactic {
 
 	private Card chooseRandomCardFromHand() {
 		// Range with int arguments excludes the upper bound, so the index is 0, 1 or 2.
-		int randomIndexIntArrayOfSize3 = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.Range(0, 3));
+		int randomIndexIntArrayOfSize3 = UnityEngine.Random.Range(0, 3);
 		Card card = enemy_hand.getCard(randomIndexIntArrayOfSize3);
 		return card;	
 	}
@@ -28,7 +28,7 @@ public class RandomTactic : Tactic {
 			return null;
 		}
 		// The index is 0 to Count-1.
-		int random_index = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.Range(0, empty_cells.Count));
+		int random_index = UnityEngine.Random.Range(0, empty_cells.Count);
 		return empty_cells[random_index];
 	}
 }

@@ -122,7 +122,7 @@ public class TutorialGameController : GameController {
 
 	void state_one() {
 			this.stopPulsingHand ();
-			TutorialCardSource tutorial_source = (TutorialCardSource)this.enemy_deck.GetComponent<TutorialCardSource>();
+			TutorialCardSource tutorial_source = this.enemy_deck.GetComponent<TutorialCardSource>();
 			Card tutorial_card = tutorial_source.getIbriannaCard();
 			// Must stay (3,3), because state_two and state_six read tiles[3,3] to show this tile.
 			Move m = new Move(tutorial_card, new GridPosition(3,3));
@@ -176,7 +176,7 @@ public class TutorialGameController : GameController {
 
 	void state_eight() {
 				EnemyHand hand = this.enemy_deck.GetComponent<EnemyHand>();
-				TutorialCardSource tutorial_source = (TutorialCardSource)this.enemy_deck.GetComponent<TutorialCardSource>();
+				TutorialCardSource tutorial_source = this.enemy_deck.GetComponent<TutorialCardSource>();
 				Card tutorial_card = tutorial_source.getIbriannaCard();
 				Move m = new Move(tutorial_card, new GridPosition(4,2));
 				this.hidePopupAIMove(m, "Watch this!",3f, this.state_nine);
