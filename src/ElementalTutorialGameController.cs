@@ -45,21 +45,21 @@ public class ElementalTutorialGameController : TutorialGameController {
         Renderer name_renderer = enemy_name.GetComponent<Renderer>();
         name_renderer.sortingLayerName = "OnBoard";
 
-        TextAsset textAsset = Resources.Load("xml/baseCards") as TextAsset;
-        BaseCardCollection baseDeck = BaseCardCollection.DeserializeFromString(textAsset.text);
+        TextAsset base_cards_asset = Resources.Load("xml/baseCards") as TextAsset;
+        BaseCardCollection baseDeck = BaseCardCollection.DeserializeFromString(base_cards_asset.text);
         baseCards = baseDeck.baseCards;
 
         Debug.Log("Loaded " + baseCards.Count + " base cards");
 
-        TextAsset text_asset = Resources.Load("xml/playerCards") as TextAsset;
-        CardCollection deck = CardCollection.DeserializeFromString(text_asset.text);
+        TextAsset player_cards_asset = Resources.Load("xml/playerCards") as TextAsset;
+        CardCollection deck = CardCollection.DeserializeFromString(player_cards_asset.text);
         playerCards = deck.cards;
 
         Debug.Log("Loaded " + playerCards.Count + " player cards");
 
-        TextAsset textAsse = Resources.Load("xml/enemyCards") as TextAsset;
-        CardCollection enemy_deck = CardCollection.DeserializeFromString(textAsse.text);
-        enemyCards = enemy_deck.cards;
+        TextAsset enemy_cards_asset = Resources.Load("xml/enemyCards") as TextAsset;
+        CardCollection enemy_card_deck = CardCollection.DeserializeFromString(enemy_cards_asset.text);
+        enemyCards = enemy_card_deck.cards;
 
         Debug.Log("Loaded " + enemyCards.Count + " enemy card");
 
@@ -296,8 +296,8 @@ public class ElementalTutorialGameController : TutorialGameController {
        showTextNoTile("Each element has one other element that it’s strong against, and one that it’s weak against.\n\n I’ve left you a reminder down on the right of the different matchups so you don’t forget.");
 
        // Pulses the element wheel until state_thirteen stops it.
-       GameObject kitty = GameObject.Find("element_wheel");
-       SizePulse pulse = kitty.GetComponent<SizePulse>();
+       GameObject element_wheel = GameObject.Find("element_wheel");
+       SizePulse pulse = element_wheel.GetComponent<SizePulse>();
        pulse.pulse();
     }
     private void state_twelve() {
@@ -306,8 +306,8 @@ public class ElementalTutorialGameController : TutorialGameController {
     }
 
     private void state_thirteen() {
-        GameObject kitty = GameObject.Find("element_wheel");
-        SizePulse pulse = kitty.GetComponent<SizePulse>();
+        GameObject element_wheel = GameObject.Find("element_wheel");
+        SizePulse pulse = element_wheel.GetComponent<SizePulse>();
         pulse.stop_pulsing();
         showTextNoTile("Elemental modifiers come into play any time a tile might be flipped, like during a cascade or when your opponent plays a tile.\n\nAlright, do I get to give you a beating this time, or can you use the elements to defeat me?");
     }

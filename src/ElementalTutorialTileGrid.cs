@@ -27,7 +27,7 @@ public class ElementalTutorialTileGrid : TileGrid
 
     public override bool addTile(GameObject t)
     {
-        Transform tiles_copy = t.transform.parent;
+        Transform old_parent = t.transform.parent;
         // Reparent first so localPosition is in grid space before it becomes indices.
         t.transform.parent = this.gameObject.transform;
         int column = localXToIndex(t.transform.localPosition.x);
@@ -41,7 +41,7 @@ public class ElementalTutorialTileGrid : TileGrid
         {
 
             tgc.taunt("Please, go where I've highlighted.");
-            t.transform.parent = tiles_copy;
+            t.transform.parent = old_parent;
             return false;
         }
 
@@ -52,7 +52,7 @@ public class ElementalTutorialTileGrid : TileGrid
 
 
         // The previous parent is passed on to the base addTile.
-        return addTile(t, row, column, tiles_copy);
+        return addTile(t, row, column, old_parent);
     }
 
     // Update is called once per frame

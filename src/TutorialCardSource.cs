@@ -40,19 +40,19 @@ public class TutorialCardSource : CardSource {
 	/// </summary>
 	public virtual void initCards() {
 			Debug.Log ("Initializing tutorial deck");	
-			int slayerID = 0;
+			int baseID = 0;
 			if (forPlayer) {
-					slayerID = 9; 
+					baseID = 9; 
 			} else {	
-					slayerID = 41; 
+					baseID = 41; 
 			}
 			for (int i = 0; i < 15; i++) {
 				this.cards [i] = new Card ();
 				if(!forPlayer) {
-					slayerID = getRandomNonElementalCardID();
+					baseID = getRandomNonElementalCardID();
 				}
-				this.cards [i].baseId = slayerID;
-				this.cards [i].cardId = (i + 999) + slayerID;
+				this.cards [i].baseId = baseID;
+				this.cards [i].cardId = (i + 999) + baseID;
 			}
 
 			this.remaining_cards = new ArrayList (cards);

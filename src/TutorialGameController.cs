@@ -53,13 +53,13 @@ public class TutorialGameController : GameController {
 			CardCollection playerCardsC = CardCollection.DeserializeFromString(playerCardsAsset.text);
 			playerCards = playerCardsC.cards;
 			Debug.Log("Loaded " + playerCards.Count + " player cards");
-			TextAsset data = Resources.Load("xml/enemyCards") as TextAsset;
-			CardCollection ec = CardCollection.DeserializeFromString(data.text);
-			enemyCards = ec.cards;
+			TextAsset enemyCardsAsset = Resources.Load("xml/enemyCards") as TextAsset;
+			CardCollection enemyCardsC = CardCollection.DeserializeFromString(enemyCardsAsset.text);
+			enemyCards = enemyCardsC.cards;
 			Debug.Log("Loaded " + enemyCards.Count + " enemy card");
-			TextAsset edat = Resources.Load("xml/enemies") as TextAsset;
-			EnemyCollection eec = EnemyCollection.DeserializeFromString(edat.text);
-			enemies = eec.enemies;
+			TextAsset enemiesAsset = Resources.Load("xml/enemies") as TextAsset;
+			EnemyCollection enemiesC = EnemyCollection.DeserializeFromString(enemiesAsset.text);
+			enemies = enemiesC.enemies;
 			Debug.Log("Loaded " + enemies.Count + " enemies. First enemy has " + enemies[0].card_ids.Count + "cards");
 			enemy = this.getEnemy (ApplicationModel.enemy_id);
 			// The last greeting is used, so the list must not be empty.
@@ -335,9 +335,9 @@ public class TutorialGameController : GameController {
 				this.increaseState();
 	}
 
-	protected void hidePopupPlayerTurn(string taunt_sring) {
+	protected void hidePopupPlayerTurn(string taunt_string) {
 		this.popUp.transform.position = this.popUpGone;
-		this.taunt(taunt_sring);
+		this.taunt(taunt_string);
 		WatchTurns wt = this.GetComponent<WatchTurns>();
 		// The player moves next, and the state then rests at 5 or 11 until endTurnActions sees the
 		// move.

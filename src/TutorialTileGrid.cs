@@ -22,7 +22,7 @@ public class TutorialTileGrid: TileGrid {
 
 
 	public override bool addTile(GameObject t) {
-		Transform tiles_copy = t.transform.parent;
+		Transform old_parent = t.transform.parent;
 		// Reparent first so localPosition is measured in the grid's space before it is turned into
 		// indices.
 		t.transform.parent = this.gameObject.transform;
@@ -36,7 +36,7 @@ public class TutorialTileGrid: TileGrid {
 		    || (tgc.tutorial_state == 11 && (row != 4 || column != 3))) {
 			
 			tgc.taunt("Please, go where I've highlighted.");
-			t.transform.parent = tiles_copy;
+			t.transform.parent = old_parent;
 			return false;
 		}
 
@@ -46,7 +46,7 @@ public class TutorialTileGrid: TileGrid {
 
 
 		// The previous parent is passed on to the base addTile.
-		return addTile(t,row,column,tiles_copy);
+		return addTile(t,row,column,old_parent);
 	}
 	
 	// Update is called once per frame
