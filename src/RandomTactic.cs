@@ -15,8 +15,7 @@ public class RandomTactic : Tactic {
 	private Card chooseRandomCardFromHand() {
 		// Range with int arguments excludes the upper bound, so the index is 0, 1 or 2.
 		int hand_index = UnityEngine.Random.Range(0, 3);
-		Card card = enemy_hand.getCard(hand_index);
-		return card;	
+		return enemy_hand.getCard(hand_index);
 	}
 
 	private GridPosition chooseRandomIndex() {

@@ -277,14 +277,12 @@ public class Tactic {
 		if (card_south) {
 			GameCard game_card = card_south.GetComponent<GameCard>();
 			if (game_card.belongs_to_player) {
-				if (game_card.belongs_to_player) {
-					game_card.card.reCalcSides(card.getElementString(), card.getElementValue());
-					if (card.top_num > game_card.card.top_num) {
-						game_card.card.reCalcSides(string.Empty, 0);
-						return true;
-					}
+				game_card.card.reCalcSides(card.getElementString(), card.getElementValue());
+				if (card.top_num > game_card.card.top_num) {
 					game_card.card.reCalcSides(string.Empty, 0);
+					return true;
 				}
+				game_card.card.reCalcSides(string.Empty, 0);
 			}
 		}
 		//Compare CPU card to card in play for eastern slot

@@ -25,13 +25,11 @@ public class TutorialCardSource : CardSource {
 
 	public int getRandomNonElementalCardID() {
 		int[] cardids = {29,03,04,19,37};
-		int cardid = cardids[Random.Range(0,cardids.Length)];
-		return cardid;
+		return cardids[Random.Range(0,cardids.Length)];
 	}
 
 	public Card getIbriannaCard() {
-			Card c = this.getCard (41, 666, true);
-			return c;
+			return this.getCard (41, 666, true);
 	}
 
 	/// <summary>

@@ -175,7 +175,6 @@ public class TutorialGameController : GameController {
 	}
 
 	void state_eight() {
-				EnemyHand hand = this.enemy_deck.GetComponent<EnemyHand>();
 				TutorialCardSource tutorial_source = this.enemy_deck.GetComponent<TutorialCardSource>();
 				Card tutorial_card = tutorial_source.getIbriannaCard();
 				Move m = new Move(tutorial_card, new GridPosition(4,2));
